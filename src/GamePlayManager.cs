@@ -35,6 +35,7 @@ public class GamePlayManager : MonoBehaviour
     public PlayerSize curentCheckPointSize;
 
     public int RingNumber = 0;
+    public bool gameStarted = false;
 
     public GameObject GateObject;
 
@@ -123,6 +124,7 @@ public class GamePlayManager : MonoBehaviour
     public void Ini()
     {
         Debug.Log("ini with ringnum= " + RingNumber);
+        gameStarted = true;
 
         // Reports the previous level number as already reached when a level starts.
         PostLevel(SingletonClass<GameData>.Instance.currentLevel-1);
@@ -148,6 +150,8 @@ public class GamePlayManager : MonoBehaviour
 
     private void Start()
     {
+        RingNumber = FindObjectsOfType<ItemMapRing>().Length;
+        Ini();
     }
 
     private void updateFPS()
@@ -173,6 +177,12 @@ public class GamePlayManager : MonoBehaviour
 
     public void JumpPowerPlayer()
     {
+        if (IEEffect != null)
+        {
+            StopCoroutine(IEEffect);
+        }
+        IEEffect = DoJumpPowerPlayer();
+        StartCoroutine(IEEffect);
     }
 
     /// <summary>

@@ -41,8 +41,8 @@ public class InputHandler : MonoBehaviour
 
     private void MainActionButtonPressed()
     {
-        if (GameController.Instance.gameStarted == true) {
-            GameController.Instance.Character.MainActionOngoing();
+        if (GamePlayManager.Instance.gameStarted == true) {
+            GamePlayManager.Instance.mainChar.MainActionOngoing();
         }
     }
 
@@ -51,15 +51,15 @@ public class InputHandler : MonoBehaviour
     /// </summary>
     private void MainActionButtonUp()
     {
-        if (GameController.Instance.gameStarted == true) {
-            GameController.Instance.Character.MainActionEnd();
+        if (GamePlayManager.Instance.gameStarted == true) {
+            GamePlayManager.Instance.mainChar.MainActionEnd();
         }
     }
 
     private void MainActionButtonDown()
     {
-        if (GameController.Instance.gameStarted == true) {
-            GameController.Instance.Character.MainActionStart();
+        if (GamePlayManager.Instance.gameStarted == true) {
+            GamePlayManager.Instance.mainChar.MainActionStart();
         }
     }
 }

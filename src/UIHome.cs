@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIHome : MonoBehaviour
+{
+    public static bool onLevelSelect;
+}
