@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using DG.Tweening;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
