@@ -179,21 +179,21 @@ public class GamePlayManager : MonoBehaviour
     {
         if (IEEffect != null)
         {
-            StopCoroutine(IEEffect);
+            StopBuffPlayer();
         }
         IEEffect = DoJumpPowerPlayer();
         StartCoroutine(IEEffect);
     }
 
     /// <summary>
-    /// Only one timed effect runs at a time; starting one stops the previous coroutine without
-    /// running its cleanup.
+    /// Only one timed effect runs at a time; starting one stops the previous coroutine and undoes
+    /// its effect.
     /// </summary>
     public void SpeedUpPlayer()
     {
         if (IEEffect != null)
         {
-            StopCoroutine(IEEffect);
+            StopBuffPlayer();
         }
         IEEffect = DoSpeedUpPlayer();
         StartCoroutine(IEEffect);
@@ -203,7 +203,7 @@ public class GamePlayManager : MonoBehaviour
     {
         if (IEEffect != null)
         {
-            StopCoroutine(IEEffect);
+            StopBuffPlayer();
         }
         IEEffect = DoBuffPlayer(buffType, buffTime, BarColor);
         StartCoroutine(IEEffect);
@@ -255,8 +255,7 @@ public class GamePlayManager : MonoBehaviour
             SpeedProcessBar.fillAmount = speedProcessValue;
             yield return Yielders.Get(0.1f);
         }
-        // Undoes only the effect applied above; reached only if the coroutine is not stopped
-        // early.
+        // Undoes only the effect applied above; when stopped early, StopBuffPlayer undoes it.
         switch (buffType)
         {
             case ItemMapPlaylerBuff.BuffType.JumpPower:

@@ -164,6 +164,9 @@ public class JobTests
         Assert.Equal(4.5f, Game.mainChar.MoveRightForce);
         Engine.Run(5.1f);
         Assert.Equal(3f, Game.mainChar.MoveRightForce);
+        Play("gravity", "fast");
+        Engine.Run(5.1f);
+        Assert.Equal(1f, Game.mainChar.myBody.gravityScale);
         Play("gravity");
         Assert.Equal(-1f, Game.mainChar.myBody.gravityScale);
         Play("thorn");
