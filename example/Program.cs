@@ -93,7 +93,7 @@ public static class Program
         var levels = manager.AddComponent<LevelDataAssetManager>();
         levels.LevelAssets = new[] { Resources.Load<TextAsset>("Levels/level1"), Resources.Load<TextAsset>("Levels/level2") };
         levels.EncryptKey = "example-key";
-        manager.AddComponent<ResoucesManager>();
+        manager.AddComponent<ResourcesManager>();
         manager.SetActive(true);
 
         rings = new[] { Make<ItemMapRing>("Ring1").gameObject, Make<ItemMapRing>("Ring2").gameObject };
@@ -117,9 +117,9 @@ public static class Program
             ["life"] = Make<ItemMapLife>("Life").gameObject,
             ["thorn"] = Make<ItemMapThorn>("Thorn").gameObject,
             ["speed"] = Make<ItemMapSpeedUp>("SpeedUp").gameObject,
-            ["jump"] = Buff(ItemMapPlaylerBuff.BuffType.JumpPower, new Color(0f, 0.5f, 1f)),
-            ["fast"] = Buff(ItemMapPlaylerBuff.BuffType.SpeedUp, new Color(1f, 0.8f, 0f)),
-            ["gravity"] = Buff(ItemMapPlaylerBuff.BuffType.GravityPower, new Color(0.3f, 1f, 0.3f)),
+            ["jump"] = Buff(ItemMapPlayerBuff.BuffType.JumpPower, new Color(0f, 0.5f, 1f)),
+            ["fast"] = Buff(ItemMapPlayerBuff.BuffType.SpeedUp, new Color(1f, 0.8f, 0f)),
+            ["gravity"] = Buff(ItemMapPlayerBuff.BuffType.GravityPower, new Color(0.3f, 1f, 0.3f)),
             ["giant"] = giant,
         };
     }
@@ -129,9 +129,9 @@ public static class Program
         return new GameObject(name).AddComponent<T>();
     }
 
-    private static GameObject Buff(ItemMapPlaylerBuff.BuffType type, Color color)
+    private static GameObject Buff(ItemMapPlayerBuff.BuffType type, Color color)
     {
-        var buff = Make<ItemMapPlaylerBuff>(type + "Buff");
+        var buff = Make<ItemMapPlayerBuff>(type + "Buff");
         buff.buffType = type;
         buff.barColor = color;
         return buff.gameObject;

@@ -199,7 +199,7 @@ public class GamePlayManager : MonoBehaviour
         StartCoroutine(IEEffect);
     }
 
-    public void BuffPlayer(ItemMapPlaylerBuff.BuffType buffType, float buffTime, Color BarColor)
+    public void BuffPlayer(ItemMapPlayerBuff.BuffType buffType, float buffTime, Color BarColor)
     {
         if (IEEffect != null)
         {
@@ -223,24 +223,24 @@ public class GamePlayManager : MonoBehaviour
         SpeedProcessBar.gameObject.SetActive(false);
     }
 
-    private IEnumerator DoBuffPlayer(ItemMapPlaylerBuff.BuffType buffType, float buffTime, Color BarColor)
+    private IEnumerator DoBuffPlayer(ItemMapPlayerBuff.BuffType buffType, float buffTime, Color BarColor)
     {
         SpeedProcessBar.color = BarColor;
         SpeedProcessBar.gameObject.SetActive(true);
         switch (buffType)
         {
-            case ItemMapPlaylerBuff.BuffType.JumpPower:
+            case ItemMapPlayerBuff.BuffType.JumpPower:
                 {
                     onJumpPower = true;
                     break;
                 }
-            case ItemMapPlaylerBuff.BuffType.SpeedUp:
+            case ItemMapPlayerBuff.BuffType.SpeedUp:
                 {
                     mainChar.MoveRightForce = MoveRightForce * 1.5f;
                     mainChar.MoveRightForceAdd = MoveRightForceAdd * 1.5f;
                     break;
                 }
-            case ItemMapPlaylerBuff.BuffType.GravityPower:
+            case ItemMapPlayerBuff.BuffType.GravityPower:
                 {
                     mainChar.setGravityScale(-1f);
                     break;
@@ -258,19 +258,19 @@ public class GamePlayManager : MonoBehaviour
         // Undoes only the effect applied above; when stopped early, StopBuffPlayer undoes it.
         switch (buffType)
         {
-            case ItemMapPlaylerBuff.BuffType.JumpPower:
+            case ItemMapPlayerBuff.BuffType.JumpPower:
                 {
                     onJumpPower = false;
                     mainChar.setConstanForce(Vector2.zero);
                     break;
                 }
-            case ItemMapPlaylerBuff.BuffType.SpeedUp:
+            case ItemMapPlayerBuff.BuffType.SpeedUp:
                 {
                     mainChar.MoveRightForce = MoveRightForce;
                     mainChar.MoveRightForceAdd = MoveRightForceAdd;
                     break;
                 }
-            case ItemMapPlaylerBuff.BuffType.GravityPower:
+            case ItemMapPlayerBuff.BuffType.GravityPower:
                 {
                     mainChar.setGravityScale(1f);
                     break;

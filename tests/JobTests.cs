@@ -154,7 +154,7 @@ public class JobTests
     {
         var constantForce = Program.ball.GetComponent<ConstantForce2D>();
         Play("jump");
-        Assert.Equal(Program.items["jump"].GetComponent<ItemMapPlaylerBuff>().barColor, Game.SpeedProcessBar.color);
+        Assert.Equal(Program.items["jump"].GetComponent<ItemMapPlayerBuff>().barColor, Game.SpeedProcessBar.color);
         Program.Tap(false);
         Assert.Equal(12f, constantForce.force.y);
         Engine.Run(5.1f);
@@ -312,9 +312,9 @@ public class JobTests
     public void SkinsLoadOnceAcrossScenes()
     {
         Play("next");
-        Assert.Equal(new[] { "Red", "Blue" }, ResoucesManager.ballDic);
-        Assert.Equal(4, ResoucesManager.spriteDict.Count);
-        Assert.Equal(32, ResoucesManager.spriteDict["Blue_2"].texture.width);
+        Assert.Equal(new[] { "Red", "Blue" }, ResourcesManager.ballDic);
+        Assert.Equal(4, ResourcesManager.spriteDict.Count);
+        Assert.Equal(32, ResourcesManager.spriteDict["Blue_2"].texture.width);
     }
 
     [Fact]

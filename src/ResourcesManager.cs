@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
 
-public class ResoucesManager : MonoBehaviour
+public class ResourcesManager : MonoBehaviour
 {
 
     //加载所有皮肤，Dictionary，保存皮肤图片

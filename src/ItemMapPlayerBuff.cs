@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Pickup that gives the player a timed buff, shown on the bar in its colour.
 /// </summary>
-public class ItemMapPlaylerBuff : ItemMapInterface
+public class ItemMapPlayerBuff : ItemMapInterface
 {
     public enum BuffType
     {
