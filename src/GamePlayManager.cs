@@ -32,7 +32,7 @@ public class GamePlayManager : MonoBehaviour
     [Header("Global Value")]
     public Vector3 currentCheckPoint;
 
-    public PlayerSize curentCheckPointSize;
+    public PlayerSize currentCheckPointSize;
 
     public int RingNumber = 0;
     public bool gameStarted = false;
@@ -145,7 +145,7 @@ public class GamePlayManager : MonoBehaviour
         // The start position and size become the first checkpoint, so they must be read after the
         // size is applied.
         currentCheckPoint = mainChar.transform.position;
-        curentCheckPointSize = mainChar.playerSize;
+        currentCheckPointSize = mainChar.playerSize;
     }
 
     private void Start()
@@ -216,7 +216,7 @@ public class GamePlayManager : MonoBehaviour
             StopCoroutine(IEEffect);
         }
         onJumpPower = false;
-        mainChar.setConstanForce(Vector2.zero);
+        mainChar.setConstantForce(Vector2.zero);
         mainChar.MoveRightForce = MoveRightForce;
         mainChar.MoveRightForceAdd = MoveRightForceAdd;
         mainChar.setGravityScale(1f);
@@ -261,7 +261,7 @@ public class GamePlayManager : MonoBehaviour
             case ItemMapPlayerBuff.BuffType.JumpPower:
                 {
                     onJumpPower = false;
-                    mainChar.setConstanForce(Vector2.zero);
+                    mainChar.setConstantForce(Vector2.zero);
                     break;
                 }
             case ItemMapPlayerBuff.BuffType.SpeedUp:
@@ -385,10 +385,10 @@ public class GamePlayManager : MonoBehaviour
         // over to the respawn.
         mainChar.myBody.velocity = Vector2.zero;
         mainChar.setAV(0f);
-        mainChar.setConstanForce(Vector2.zero);
+        mainChar.setConstantForce(Vector2.zero);
         mainChar.gameObject.SetActive(true);
         mainChar.transform.position = currentCheckPoint;
-        mainChar.setSize(curentCheckPointSize);
+        mainChar.setSize(currentCheckPointSize);
     }
 
     public void WinGame()
@@ -414,12 +414,12 @@ public class GamePlayManager : MonoBehaviour
         if(SingletonClass<GameData>.Instance.currentLevel >= LevelDataAssetManager.Instance.numLevel())
         {
             uiMainGameMenu.showAds();
-            Context.LoadLevelAsyn("Home", true);
+            Context.LoadLevelAsync("Home", true);
         }else
         {
             SingletonClass<GameData>.Instance.currentLevel++;
             uiMainGameMenu.showAds();
-            Context.LoadLevelAsyn("Play", true);
+            Context.LoadLevelAsync("Play", true);
         }
     }
     IEnumerator DoWinGame()

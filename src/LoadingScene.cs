@@ -8,7 +8,7 @@ public class LoadingScene : BaseLoadingScene
     void Start()
     {
         // Starts loading the main scene as soon as this loading scene begins.
-        Context.LoadLevelAsyn("main", true);
+        Context.LoadLevelAsync("main", true);
     }
 
     /// <summary>

@@ -52,7 +52,7 @@ public class MainCharacterController : MonoBehaviour
         transform.localScale = playerSize == PlayerSize.BIG ? new Vector3(2f, 2f, 1f) : Vector3.one;
     }
 
-    public void setConstanForce(Vector2 force)
+    public void setConstantForce(Vector2 force)
     {
         myForce.force = force;
     }
@@ -91,7 +91,7 @@ public class MainCharacterController : MonoBehaviour
         myBody.AddForce(new Vector2(0f, JumpForce), ForceMode2D.Impulse);
         if (GamePlayManager.Instance.onJumpPower)
         {
-            setConstanForce(new Vector2(0f, JumpPowerForce));
+            setConstantForce(new Vector2(0f, JumpPowerForce));
         }
     }
 
@@ -102,6 +102,6 @@ public class MainCharacterController : MonoBehaviour
 
     public void MainActionEnd()
     {
-        setConstanForce(Vector2.zero);
+        setConstantForce(Vector2.zero);
     }
 }

@@ -50,7 +50,7 @@ public class JobTests
         Assert.Equal("Level 1", Game.Text_LevelNames[0].text);
         Assert.Equal(0f, Game.Image_LoadingScene.color.a);
         Assert.False(Game.Image_LoadingScene.raycastTarget);
-        Assert.Equal(PlayerSize.SMALL, Game.curentCheckPointSize);
+        Assert.Equal(PlayerSize.SMALL, Game.currentCheckPointSize);
     }
 
     [Fact]
