@@ -429,7 +429,7 @@ public class GamePlayManager : MonoBehaviour
         myScoreRun = 0;
         Debug.Log("Run Score");
         // Counts myScoreRun up from 0 to Score over two seconds for the win dialog.
-        DG.Tweening.DOTween.To(() => myScoreRun, x => myScoreRun = x, Score, 2);
+        DOTween.To(() => myScoreRun, x => myScoreRun = x, Score, 2);
         yield return Yielders.Get(2f);
         Debug.Log("Run Score done " + myScoreRun);
     }

@@ -14,7 +14,7 @@ public class ItemMapGate : ItemMapInterface
 
     private float gatePercent = 1f;
 
-    private bool ft = false;
+    private bool soundPlayed = false;
     // Use this for initialization
     private void Start()
     {
@@ -60,10 +60,10 @@ public class ItemMapGate : ItemMapInterface
         if (myColl.isTrigger)
         {
             // The sound plays once, though WinGame runs on every entry.
-            if (!ft)
+            if (!soundPlayed)
             {
                 PlayMySound();
-                ft = true;
+                soundPlayed = true;
             }
             GamePlayManager.Instance.WinGame();
         }

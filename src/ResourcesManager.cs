@@ -17,8 +17,7 @@ public class ResourcesManager : MonoBehaviour
         var jsontext = Resources.Load<TextAsset>("RollingBounder/Shop/data");
         // The shop data must be a JSON array of skin names; each name needs matching _1 and _2
         // sprites.
-        var N = JSON.Parse(jsontext.text);
-        var dataArray = N.AsArray;
+        var dataArray = JSON.Parse(jsontext.text).AsArray;
 
         for (int j = 0; j < dataArray.Count; j++)
         {

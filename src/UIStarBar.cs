@@ -34,7 +34,7 @@ public class UIStarBar : MonoBehaviour
             }
             // From() makes each star grow from zero to its current scale over one second, so the
             // scale set in the scene is where it ends.
-            Stars[i].transform.DOScale(Vector3.zero, 1.000f).From<Tweener>();
+            Stars[i].transform.DOScale(Vector3.zero, 1f).From();
         }
     }
 }
